@@ -138,7 +138,7 @@ public class MenuManager : UnityEngine.MonoBehaviour
         transitionScene = 0;
 
         playtime = PlayerPrefs.GetFloat("playtime");
-        sHighScore = SecurePlayerPrefs.GetString("highscore", "YOUR_PREFS_PASSWORD");
+        sHighScore = SecurePlayerPrefs.GetString("highscore", "huehuehue");
 
         // A missing or blank stored high score is shown as "0" so display code always has a number
         // string.

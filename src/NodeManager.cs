@@ -490,8 +490,7 @@ public class NodeManager : MonoBehaviour
 	/// <summary>
 	/// Returns the count of the most common colour among the three Storage slots, or 0 when all
 	/// slots are empty. Example: red, red, blue gives 2; red, blue, green gives 1; red, red, red
-	/// gives 3. The running value is lowered by one before each comparison, so an equal or smaller
-	/// later count can still replace it.
+	/// gives 3, in any order of the slots.
 	/// </summary>
 	private static int checkColors()
 	{
@@ -512,7 +511,6 @@ public class NodeManager : MonoBehaviour
 					}		
 				}
 				
-				localReturn -= 1;
 				if (localCounterColor >= localReturn)
 				{
 					localReturn = localCounterColor;
@@ -541,6 +539,8 @@ public class NodeManager : MonoBehaviour
 				beamPic.GetComponent<SpriteRenderer>().enabled=true;
 				movePlayer.speed = 0.8f;
 				movePlayer.dir = nextBeamPos - player.transform.position;
+				// A beam point counts as reached once it is within this frame's step.
+				if (movePlayer.dir.magnitude <= movePlayer.speed) mayFindNewBeamPos = true;
 				
 				// A zero vector means no point is set. When findBeamPoint finds no anchor between
 				// 5 and 25 units above the player, it returns zero again and is retried on the
@@ -567,6 +567,7 @@ public class NodeManager : MonoBehaviour
 			else
 			{
 				movePlayer.speed +=0.005f;
+				movedToTarget = Vector3.Magnitude(target.transform.position - player.transform.position) <= movePlayer.speed;
 			}
 		}
 		
