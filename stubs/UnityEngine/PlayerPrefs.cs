@@ -10,8 +10,7 @@ namespace UnityEngine
 {
     public static class PlayerPrefs
     {
-        // The host or a test may point it at another file.
-        public static string file = Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt");
+        static readonly string file = Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt");
         static Dictionary<string, object> values;
 
         static Dictionary<string, object> Values => values ??= !File.Exists(file) ? new Dictionary<string, object>()
