@@ -11,10 +11,18 @@ namespace UnityEngine
     public static class Resources
     {
         static Dictionary<string, string> files;
+        static readonly Dictionary<(string, Type), Object> loaded = new Dictionary<(string, Type), Object>();
 
         public static Object Load(string path) => Load(path, typeof(Object));
 
+        // As the engine does, a path gives the same asset each time.
         public static Object Load(string path, Type type)
+        {
+            if (!loaded.TryGetValue((path.ToLowerInvariant(), type), out Object asset)) loaded[(path.ToLowerInvariant(), type)] = asset = Read(path, type);
+            return asset;
+        }
+
+        static Object Read(string path, Type type)
         {
             string root = Path.Combine(AppContext.BaseDirectory, "Resources");
             files ??= Directory.EnumerateFiles(root, "*", SearchOption.AllDirectories).ToDictionary(
