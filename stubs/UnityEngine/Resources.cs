@@ -18,16 +18,18 @@ namespace UnityEngine
         // As the engine does, a path gives the same asset each time.
         public static Object Load(string path, Type type)
         {
-            if (!loaded.TryGetValue((path.ToLowerInvariant(), type), out Object asset)) loaded[(path.ToLowerInvariant(), type)] = asset = Read(path, type);
+            var key = (path.ToLowerInvariant(), type);
+            if (!loaded.TryGetValue(key, out Object asset)) loaded[key] = asset = Read(key.Item1, type);
             return asset;
         }
 
+        // path is in lower case.
         static Object Read(string path, Type type)
         {
             string root = Path.Combine(AppContext.BaseDirectory, "Resources");
             files ??= Directory.EnumerateFiles(root, "*", SearchOption.AllDirectories).ToDictionary(
                 f => Path.ChangeExtension(Path.GetRelativePath(root, f), null).Replace('\\', '/').ToLowerInvariant());
-            if (!files.TryGetValue(path.ToLowerInvariant(), out string file)) return null;
+            if (!files.TryGetValue(path, out string file)) return null;
             string name = Path.GetFileNameWithoutExtension(file);
             Object found;
             if (file.EndsWith(".wav")) found = new AudioClip { name = name };
