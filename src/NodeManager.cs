@@ -195,7 +195,7 @@ public class NodeManager : MonoBehaviour
 		if (localString == "node_minusrotation")
 		{
 			iRot-=1*checkColors();
-		    if (iRot<=-3){iRot=-3;}
+		    if (iRot<=-2){iRot=-2;}
 		    switch(iRot)
 		  	{
 			  	case -2:
@@ -417,7 +417,7 @@ public class NodeManager : MonoBehaviour
 				{
 					movePlayer.dir = new Vector3(0f, 1f, 0f);
 					movePlayer.speed = 0.5f;
-					player.transform.rotation = new Quaternion(0f,0f,0f,0f);
+					player.transform.rotation = Quaternion.identity;
 					// Starts a 1.7 second fade of the beam trail and picture, run in the block
 					// below.
 					BeamfadeOut=1.7f;
@@ -538,7 +538,8 @@ public class NodeManager : MonoBehaviour
 				quad.GetComponentInChildren<TailTrailOffset>().enabled=false;
 				beamPic.GetComponent<SpriteRenderer>().enabled=true;
 				movePlayer.speed = 0.8f;
-				movePlayer.dir = nextBeamPos - player.transform.position;
+				// Until a point is set, the player keeps its direction.
+				if (nextBeamPos != new Vector3(0,0,0)) movePlayer.dir = nextBeamPos - player.transform.position;
 				// A beam point counts as reached once it is within this frame's step.
 				if (movePlayer.dir.magnitude <= movePlayer.speed) mayFindNewBeamPos = true;
 				
@@ -560,8 +561,8 @@ public class NodeManager : MonoBehaviour
 					
 					mayFindNewBeamPos = false;
 					// Each new beam point costs one second of beam time, so a 5-second beam allows
-					// about five jumps.
-					activeTimers[indexOfActiveNode] -= 1;
+					// about five jumps; a retry that finds none costs nothing.
+					if (nextBeamPos != new Vector3(0,0,0)) activeTimers[indexOfActiveNode] -= 1;
 				}
 			}
 			else

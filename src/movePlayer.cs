@@ -335,13 +335,16 @@ public class movePlayer : MonoBehaviour {
         {
             if (maySearch)
             {
-                // FindNearestAnchor can leave target null when no anchors exist, and target is
-                // used straight away on the next line.
+                // FindNearestAnchor leaves target null when no anchor may be locked; the search
+                // then runs again on the next frame.
                 FindNearestAnchor();
-                lastTarget = target;
-                TargetCenter = target.transform.position;
-                maySearch = false;
-                AudioSource.PlayClipAtPoint(AnchorSound, new Vector3(0, 0, -500), 0.1f);
+                if (target != null)
+                {
+                    lastTarget = target;
+                    TargetCenter = target.transform.position;
+                    maySearch = false;
+                    AudioSource.PlayClipAtPoint(AnchorSound, new Vector3(0, 0, -500), 0.1f);
+                }
             }
             if (bSpin)
             {
@@ -351,7 +354,7 @@ public class movePlayer : MonoBehaviour {
             }
             // k <= 0 means the anchor is no longer ahead along dir, so the player is at or past
             // the closest approach; the orbit begins from this point.
-            if (CalculateK(transform.position, target) <= 0 && !bSpin)
+            if (target != null && CalculateK(transform.position, target) <= 0 && !bSpin)
             {
                 Connections++;
                 NodeManager.manageNodes = true;

@@ -19,6 +19,13 @@ public class GameTests
         Assert.Equal("node_used", anchor.name);
         Assert.Equal("node_used", anchor.GetComponent<SpriteRenderer>().sprite.name);
         Assert.Null(movePlayer.target);
+        // With no anchor to lock onto, holding goes on searching without an error.
+        CreateAnchorPoint.lAncors.Clear();
+        var errors = new System.IO.StringWriter();
+        System.Console.SetError(errors);
+        Play.Hold(1);
+        System.Console.SetError(new System.IO.StreamWriter(System.Console.OpenStandardError()) { AutoFlush = true });
+        Assert.Equal("", errors.ToString());
     }
 
     [Fact]

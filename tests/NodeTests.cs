@@ -23,7 +23,7 @@ public class NodeTests
         foreach (string colour in new[] { "node_green", "node_green", "node_green", "node_minusrotation" }) Play.Take(colour);
         Assert.Equal((0, -0.1f), (NodeManager.iRot, CamFollow.CamRotSpeed));
         foreach (string colour in new[] { "node_green", "node_green", "node_green", "node_minusrotation" }) Play.Take(colour);
-        Assert.Equal(-3, NodeManager.iRot);
+        Assert.Equal((-2, -0.6f), (NodeManager.iRot, CamFollow.CamRotSpeed));
     }
 
     [Fact]
@@ -71,5 +71,12 @@ public class NodeTests
             && a.transform.position.y >= p.y && a.transform.position.y <= p.y + CamFollow.GameSize.y * 6;
         Assert.Contains(before, InColumn);
         Assert.DoesNotContain(CreateAnchorPoint.lAncors, a => before.Contains(a) && InColumn(a));
+        // With no anchor 5 to 25 units above, the beam waits for one and keeps its time.
+        Play.Take("node_red");
+        GameObject beam = Play.Take("node_beam");
+        CreateAnchorPoint.lAncors.RemoveAll(a => a != beam);
+        from = Play.Player.position.y;
+        Play.Lasts("node_beam");
+        Assert.True(Play.Player.position.y > from + 25);
     }
 }
