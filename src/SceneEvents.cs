@@ -11,28 +11,28 @@ public class SceneEvents : MonoBehaviour {
     System.Random rnd;
     GameObject Laser;
     AudioClip mLSound;
-    Texture2D tex2;
-    SpriteRenderer spr;
+    Texture2D laserTex;
+    SpriteRenderer laserRenderer;
     int rot;
     float timer, timerLife;
-    BoxCollider2D collider;
-    float t, x1, t1;
-    Rigidbody2D rBody;
-    BoxCollider2D collider1;
-    Rigidbody2D rBody1;
+    BoxCollider2D laserCollider;
+    float blinkTimer, deathLaserX, sweepTimer;
+    Rigidbody2D laserBody;
+    BoxCollider2D deathLaserCollider;
+    Rigidbody2D deathLaserBody;
     Vector3 laserDir;
     GameObject DeathLaser;
-    Texture2D tex;
-    SpriteRenderer spr1;
+    Texture2D deathLaserTex;
+    SpriteRenderer deathLaserRenderer;
     bool warning, swap;
     // Use this for initialization
     void Start () {
         // Both lasers are built at runtime from textures under Resources, so these asset paths
         // must exist or the Sprite.Create calls below get a null texture.
         mLSound = Resources.Load("Materials/sound/mobile_laser", typeof(AudioClip)) as AudioClip;
-        t1 = 0;
-        x1 = 0;
-        t = 0;
+        sweepTimer = 0;
+        deathLaserX = 0;
+        blinkTimer = 0;
         warning = false;
         timerLife = 0;
         // DeathLaser is 20 units wide and stays 60 units under HighestPoint; anchors at or below
@@ -43,24 +43,24 @@ public class SceneEvents : MonoBehaviour {
 		rnd = new System.Random();
         Laser = new GameObject();
         laserDir = new Vector3(0, 0, 0);
-        tex = Resources.Load("Materials/followlaser") as Texture2D;
-        tex2 = Resources.Load("Materials/mobilelaser") as Texture2D;
+        deathLaserTex = Resources.Load("Materials/followlaser") as Texture2D;
+        laserTex = Resources.Load("Materials/mobilelaser") as Texture2D;
         Laser.AddComponent<SpriteRenderer>();
         DeathLaser.AddComponent<SpriteRenderer>();
-        spr = Laser.GetComponent<SpriteRenderer>();
-        spr1 = DeathLaser.GetComponent<SpriteRenderer>();
-        spr1.sprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
-        spr.sprite = Sprite.Create(tex2, new Rect(0, 0, tex2.width, tex2.height), new Vector2(0.5f, 0.5f));
+        laserRenderer = Laser.GetComponent<SpriteRenderer>();
+        deathLaserRenderer = DeathLaser.GetComponent<SpriteRenderer>();
+        deathLaserRenderer.sprite = Sprite.Create(deathLaserTex, new Rect(0, 0, deathLaserTex.width, deathLaserTex.height), new Vector2(0.5f, 0.5f));
+        laserRenderer.sprite = Sprite.Create(laserTex, new Rect(0, 0, laserTex.width, laserTex.height), new Vector2(0.5f, 0.5f));
         Laser.transform.localScale = new Vector3(4, 2, 1);
         DeathLaser.transform.localScale = new Vector3(20, 2, 1);
-        collider = Laser.AddComponent<BoxCollider2D>();
-        rBody = Laser.AddComponent<Rigidbody2D>();
-        collider1 = DeathLaser.AddComponent<BoxCollider2D>();
-        rBody1 = DeathLaser.AddComponent<Rigidbody2D>();
-        collider.isTrigger = true;
-        rBody.isKinematic = true;
-        collider1.isTrigger = true;
-        rBody1.isKinematic = true;
+        laserCollider = Laser.AddComponent<BoxCollider2D>();
+        laserBody = Laser.AddComponent<Rigidbody2D>();
+        deathLaserCollider = DeathLaser.AddComponent<BoxCollider2D>();
+        deathLaserBody = DeathLaser.AddComponent<Rigidbody2D>();
+        laserCollider.isTrigger = true;
+        laserBody.isKinematic = true;
+        deathLaserCollider.isTrigger = true;
+        deathLaserBody.isKinematic = true;
         // Start positions keep both lasers away from the play area until Update first moves them.
         DeathLaser.transform.position = new Vector3(0, -10, 0);
         Laser.transform.position = new Vector3(-50, 0, 0);
@@ -73,32 +73,32 @@ public class SceneEvents : MonoBehaviour {
     }
 	// Update is called once per frame
 	void Update () {
-        t1 += Time.deltaTime;
-        t += Time.deltaTime;
+        sweepTimer += Time.deltaTime;
+        blinkTimer += Time.deltaTime;
         // A ten second cycle: 0.5 units left per frame for the first five seconds, then 0.5 right
         // per frame. The step is per frame rather than per second, so the sweep width depends on
         // frame rate.
-        if (t1 <= 5)
+        if (sweepTimer <= 5)
         {
-            x1 -= .5f;
+            deathLaserX -= .5f;
         }
-        if (t1 > 5)
+        if (sweepTimer > 5)
         {
-            x1 += .5f;
+            deathLaserX += .5f;
         }
-        if (t1 >= 10)
+        if (sweepTimer >= 10)
         {
-            t1 = 0;
+            sweepTimer = 0;
         }
-        // The horizontal position comes from x1, and the vertical position follows the best height
-        // reached rather than the current height, so falling back never raises the laser.
-        DeathLaser.transform.position = new Vector3(x1, movePlayer.HighestPoint - 60, 0);
+        // The horizontal position comes from deathLaserX, and the vertical position follows the best
+        // height reached rather than the current height, so falling back never raises the laser.
+        DeathLaser.transform.position = new Vector3(deathLaserX, movePlayer.HighestPoint - 60, 0);
         if (CreateAnchorPoint.lAncors.Count > 0)
         {
             for (int i = 0; i < CreateAnchorPoint.lAncors.Count; i++)
             {
-                Vector3 LaserPos = CreateAnchorPoint.lAncors[i].transform.position;
-                if (LaserPos.y <= DeathLaser.transform.position.y)
+                Vector3 anchorPos = CreateAnchorPoint.lAncors[i].transform.position;
+                if (anchorPos.y <= DeathLaser.transform.position.y)
                 {
                     Destroy(CreateAnchorPoint.lAncors[i]);
                     CreateAnchorPoint.lAncors.Remove(CreateAnchorPoint.lAncors[i]);
@@ -139,10 +139,10 @@ public class SceneEvents : MonoBehaviour {
             Laser.transform.position = new Vector3(-200, 0, 0);
             timerLife = 0;
         }
-        if (t > .25)
+        if (blinkTimer > .25)
         {
             swap = !swap;
-            t = 0;
+            blinkTimer = 0;
         }
         timer += Time.deltaTime;
         if (timer >= 5)
