@@ -28,7 +28,7 @@ public class NodeManager : MonoBehaviour
 	public GameObject shield;
 	public GameObject player;
 	
-	private AudioClip ad;
+	private AudioClip beamSound;
 	private AudioClip speedtemper;
 	private bool ShieldfadeOut;
 	
@@ -49,7 +49,7 @@ public class NodeManager : MonoBehaviour
 		iRot=1;
 		SoundRotation=Resources.Load("Materials/sound/cam_rotate",typeof(AudioClip)) as AudioClip;
 		speedtemper=Resources.Load("Materials/sound/mellopwbeep",typeof(AudioClip)) as AudioClip;
-		ad = Resources.Load("Materials/sound/beaming", typeof(AudioClip)) as AudioClip;
+		beamSound = Resources.Load("Materials/sound/beaming", typeof(AudioClip)) as AudioClip;
 		
 		speedtemperBlink = 0.2f;
 		
@@ -165,7 +165,7 @@ public class NodeManager : MonoBehaviour
 		{
 			// With no stored colours checkColors returns 0, so the rotation step does nothing, but
 			// ClearColors still runs.
-			iRot+=1*checkColors();
+			iRot+=checkColors();
 		    if (iRot>=3){iRot=3;}
 		    switch(iRot)
 		  	{
@@ -194,7 +194,7 @@ public class NodeManager : MonoBehaviour
 			
 		if (localString == "node_minusrotation")
 		{
-			iRot-=1*checkColors();
+			iRot-=checkColors();
 		    if (iRot<=-2){iRot=-2;}
 		    switch(iRot)
 		  	{
@@ -359,8 +359,7 @@ public class NodeManager : MonoBehaviour
 				suicide.maxlive = 0;
 				// The player is first steered at the collected beam node; spezialEffects takes
 				// over steering once movedToTarget is set.
-				Vector3 direction = target.transform.position - player.transform.position;
-				movePlayer.dir = direction;
+				movePlayer.dir = target.transform.position - player.transform.position;
 				
 				movePlayer.speed = 0.1f;
 				CreateAnchorPoint.timer = 10;
@@ -428,7 +427,7 @@ public class NodeManager : MonoBehaviour
 					movePlayer.bSpin = false;
 					nextBeamPos = new Vector3(0,0,0);
 					CreateAnchorPoint.timer = 4;
-					deleteNotesAfterBeam();
+					deleteNodesAfterBeam();
 					quad.GetComponentInChildren<TailTrailSine>().enabled=true;
 					quad.GetComponentInChildren<TailSegment>().enabled=true;
 					quad.GetComponentInChildren<TailTrailOffset>().enabled=true;
@@ -550,7 +549,7 @@ public class NodeManager : MonoBehaviour
 				{
 					if (nextBeamPos != new Vector3(0,0,0))
 					{
-						AudioSource.PlayClipAtPoint(ad,nextBeamPos,0.2f);
+						AudioSource.PlayClipAtPoint(beamSound,nextBeamPos,0.2f);
 						if (OptionsMenu.Vib)
 						{
 							Handheld.Vibrate();
@@ -676,7 +675,7 @@ public class NodeManager : MonoBehaviour
 		
 	}
 	
-	public void deleteNotesAfterBeam()
+	public void deleteNodesAfterBeam()
 	{
 		// Anchors in a column about one fifth of the game width to each side, from the player up
 		// to six screen heights above, are destroyed. Stepping the index back after a removal
