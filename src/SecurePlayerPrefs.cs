@@ -73,9 +73,7 @@ public static class SecurePlayerPrefs{
 	{
 		// Encode key with MD5 & check if key is in playerprefs
 		string encryptKey = GenerateMD5(key);
-		bool exist = PlayerPrefs.HasKey(encryptKey);
-
-		return exist;
+		return PlayerPrefs.HasKey(encryptKey);
 	}
 
 	/// <summary>

@@ -26,7 +26,7 @@ public class movePlayer : MonoBehaviour {
     Color c;
     public static float HighestPoint;
     public static float radius;
-    Texture2D tex2;
+    Texture2D usedNodeTex;
     SpriteRenderer spr;
     public static bool mayRenderUseless = false; // Render RequiredNodeTExture? What if the Last Node His A Required Node?
     public static bool displayAd;
@@ -67,7 +67,7 @@ public class movePlayer : MonoBehaviour {
         mayRandomAd = true;
         dead = false;
         mayRenderUseless = false;
-        tex2 = Resources.Load("Materials/node_used") as Texture2D;
+        usedNodeTex = Resources.Load("Materials/node_used") as Texture2D;
         lineRenderer = GetComponent<LineRenderer>();
         lineRenderer.SetWidth(0.04f, 0.04f);
         lineRenderer.SetColors(Color.green, Color.green);
@@ -393,7 +393,7 @@ public class movePlayer : MonoBehaviour {
             {                
                 target.name = "node_used";
                 spr = target.GetComponent<SpriteRenderer>();
-                spr.sprite = Sprite.Create(tex2, new Rect(0, 0, tex2.width, tex2.height), new Vector2(0.5f, 0.5f));
+                spr.sprite = Sprite.Create(usedNodeTex, new Rect(0, 0, usedNodeTex.width, usedNodeTex.height), new Vector2(0.5f, 0.5f));
             }
             if (bSpin && NodeManager.activeNodes.Contains("node_mirror"))
             {
@@ -425,7 +425,7 @@ public class movePlayer : MonoBehaviour {
         // Vector3.Angle is unsigned (0 to 180), so the sign from this is always negative whatever
         // the side.
         rotDeg = -Vector3.Angle(new Vector3(1, 0, 0), (plyPos - goPos).normalized); // Not CCW!
-        rotDeg = 0.017453292f * rotDeg; // Convert to radians.
+        rotDeg = Mathf.Deg2Rad * rotDeg;
 
         return rotDeg;
     }
@@ -508,8 +508,8 @@ public class movePlayer : MonoBehaviour {
         {
             if (Vector3.Angle(go.transform.position - this.transform.position, dir) <= 90 && !IsntAllowedToLock(go))
             {
-                Vector3 AbstFactor = (go.transform.position - this.transform.position);
-                if (AbstFactor.magnitude <= 15 && go != lastTarget)
+                Vector3 toAnchor = (go.transform.position - this.transform.position);
+                if (toAnchor.magnitude <= 15 && go != lastTarget)
                 {
                     if (tAngle > Vector3.Angle(go.transform.position - this.transform.position, dir) + (go.transform.position - this.transform.position).magnitude)
                     {
@@ -541,13 +541,11 @@ public class movePlayer : MonoBehaviour {
     /// </summary>
     float CalculateK(Vector3 player, GameObject Anchor)
     {
-        float k;
         float x = -(player.x - Anchor.transform.position.x) * dir.x - (player.y - Anchor.transform.position.y) * dir.y - (player.z - Anchor.transform.position.z) * dir.z;
 
         float y = Mathf.Pow(dir.x, 2) + Mathf.Pow(dir.y, 2) + Mathf.Pow(dir.z, 2);
 
-        k = x / y;
-        return k;
+        return x / y;
     }
 
     /// <summary>
@@ -582,8 +580,7 @@ public class movePlayer : MonoBehaviour {
         float u = 2 * Mathf.PI * radius;
         Vector3 dirTemp = dir * speed;
         float t = u / dirTemp.magnitude;
-        float rot_degree = 360 / t;
-        return rot_degree;
+        return 360 / t;
     }
 
     void ResetSave()

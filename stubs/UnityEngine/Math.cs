@@ -138,6 +138,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public const float PI = (float)Math.PI;
+        public const float Deg2Rad = PI / 180;
         public static float Sin(float f) => (float)Math.Sin(f);
         public static float Pow(float f, float p) => (float)Math.Pow(f, p);
     }
