@@ -80,8 +80,8 @@ public class MenuManager : UnityEngine.MonoBehaviour
         // Sets the shared delay that the help screen counts down before returning to the menu.
         btnTimer = 0.2f;
 
-        // Any stored value other than 0 counts as on, including a missing key after FirstStart was
-        // set.
+        // Any stored value other than 0 counts as on; a missing key reads as 0, so it counts as
+        // off.
         if (PlayerPrefs.GetInt("Voice") == 0)
         {
             OptionsMenu.Voice = false;

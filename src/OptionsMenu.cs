@@ -175,8 +175,8 @@ public class OptionsMenu : MonoBehaviour {
 		// flags are not set from PlayerPrefs here.
 		if (PlayerPrefs.GetInt(btn) == 0)
 		{
-			// The texture name is built from the key in lower case plus _off, so the resource
-			// names must match the keys ("Sound" becomes "Materials/Sound_off").
+			// The texture name is the key plus _off ("Sound" becomes "Materials/Sound_off");
+			// resource paths ignore case, so this loads sound_off.
 			gs.normal.background = Resources.Load("Materials/" + btn + "_off") as Texture2D;
 		}
 	}

@@ -114,7 +114,7 @@ public class SceneEvents : MonoBehaviour {
         {
             AudioSource.PlayClipAtPoint(mLSound, new Vector3(0, 0, -500), 0.3f);
             warning = true;
-            // Spawns 35 to 40 units below and -8 to 7 units to the side, then aims at this
+            // Spawns 36 to 40 units below and -8 to 7 units to the side, then aims at this
             // object's position at spawn time; the upper bounds of Next are exclusive.
             Laser.transform.position = this.transform.position + new Vector3(rnd.Next(-8, 8), rnd.Next(-40,-35),transform.position.z);
             laserDir = this.transform.position - Laser.transform.position;

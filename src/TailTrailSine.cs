@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Sine tail strand, phase 0; it pairs with TailTrailOffset, and each strand drops a shrinking
+/// Sine tail strand, phase 0; it pairs with TailTrailOffset, and each strand drops a fading
 /// sprite every frame.
 /// </summary>
 public class TailTrailSine : MonoBehaviour {
